@@ -36,8 +36,11 @@ public class ExitDialog : MonoBehaviour
 
     private void BtnRate()
     {
+        TsAdsManager.RateUs();
         GameManager.Instance.b_ExitDialogEnable = false;
-        // Unlike BtnNo, this leaves playbtn and ratebtn disabled.
+        // Like BtnNo, this unlocks playbtn and ratebtn again.
         iTween.MoveTo(base.gameObject, iTween.Hash("position", new Vector3(10f, 0f, 0f), "easeType", iTween.EaseType.easeOutQuad, "time", 0.3f, "oncomplete", string.Empty, "oncompletetarget", base.gameObject));
+        GameObject.Find("playbtn").GetComponent<tk2dButton>().enabled = true;
+        GameObject.Find("ratebtn").GetComponent<tk2dButton>().enabled = true;
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ScaleBtnEffect : MonoBehaviour {
+public class ButtonEffect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () 
