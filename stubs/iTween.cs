@@ -73,14 +73,10 @@ public class iTween
 		}
 	}
 
-	/// <summary>
-	/// Starts from the value the object has now; a tween that begins ends the others of its kind on the
-	/// object.
-	/// </summary>
+	/// <summary>Starts from the value the object has now, after the delay.</summary>
 	void Begin()
 	{
 		begun = true;
-		tweens.RemoveAll(t => t != this && t.begun && t.target == target && t.kind == kind);
 		from = Value;
 		to = args["position"] is Vector3 p ? p : from;
 		if (args.ContainsKey("x")) to.x = Number(args["x"]);
