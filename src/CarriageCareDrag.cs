@@ -197,6 +197,10 @@ public class CarriageCareDrag : MonoBehaviour
 			
 		}
 	
+		if(gameObject.transform.tag=="coin")
+		{
+			OnPickGameObject (gameObject);
+		}
 		if(transform.name=="character")
 		{
 			iTween.Pause(gameObject);
@@ -299,7 +303,7 @@ public class CarriageCareDrag : MonoBehaviour
 				{
 					GameObject.Find("dust_particles").GetComponent<ParticleSystem>().Stop();
 				}	
-				if(transform.name=="lbrush")
+				if(transform.name=="churcha" || transform.name=="lbrush")
 				{
 					GameObject.Find("lbdust_particles").GetComponent<ParticleSystem>().Stop();
 				}	

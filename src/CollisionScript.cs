@@ -227,7 +227,7 @@ public class CollisionScript : MonoBehaviour {
 
 					GameObject.Find("shower").GetComponent<AudioSource>().Stop();
 					Debug.Log("Done Remove Bubbles ");
-					if(transform.name=="shower")
+					if(transform.parent.name=="shower")
 					{
 						if(GameObject.Find("water_particles").GetComponent<ParticleSystem>().isPlaying)
 						{
@@ -328,7 +328,7 @@ public class CollisionScript : MonoBehaviour {
 				if (noOfcracks == 6)
 				{
 					MainMenu.playsound ();
-					MainMenu.TaskParticle ();
+					MainMenu.taskCompleteParticle ();
 					Debug.Log("Done Welding");
 					commonDestroy(gameObject.transform.parent.transform.gameObject);
 					GameObject.Find("Flare").GetComponent<ParticleSystem>().Stop();
