@@ -364,9 +364,9 @@ public class CollisionScript : MonoBehaviour {
     /// </summary>
     public string splitNumber(string objectname)
     {
-        string[] name = Regex.Split(objectname, @"\D+");
+        string[] splits = Regex.Split(objectname, @"\D+");
        
-        foreach (string value in name)
+        foreach (string value in splits)
         {
             int number;
             if (int.TryParse(value, out number))

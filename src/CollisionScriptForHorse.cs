@@ -70,13 +70,13 @@ public class CollisionScriptForHorse : MonoBehaviour
             {
                 // Disabling the collider stops a cleared patch from being counted again.
                 other.gameObject.GetComponent<BoxCollider>().enabled = false;
-                string str = this.splitNumber(other.name);
+                string sname = this.splitNumber(other.name);
                 // this.input still holds the digits of the previously parsed name here, so this
                 // stops the arrow of the last cleared patch, not the current one.
                 iTween.Stop(GameObject.Find("dArrow" + this.input));
                 // Moving an arrow to (10, 10) parks it off-screen instead of destroying it.
-                GameObject.Find("dArrow" + str).transform.localPosition = new Vector2(10f, 10f);
-                str = null;
+                GameObject.Find("dArrow" + sname).transform.localPosition = new Vector2(10f, 10f);
+                sname = null;
                 this.noOfcracks++;
                 Debug.Log("count " + this.noOfcracks);
                 // Four patches finish this tool; the scene must contain exactly four tagged
@@ -140,10 +140,10 @@ public class CollisionScriptForHorse : MonoBehaviour
             else
             {
                 other.gameObject.GetComponent<BoxCollider>().enabled = false;
-                string str2 = this.splitNumber(other.name);
+                string sname = this.splitNumber(other.name);
                 iTween.Stop(GameObject.Find("bArrow" + this.input));
-                GameObject.Find("bArrow" + str2).transform.localPosition = new Vector2(10f, 10f);
-                str2 = null;
+                GameObject.Find("bArrow" + sname).transform.localPosition = new Vector2(10f, 10f);
+                sname = null;
                 this.noOfcracks++;
                 if (this.noOfcracks == 4)
                 {
@@ -171,16 +171,16 @@ public class CollisionScriptForHorse : MonoBehaviour
             if (other.GetComponent<tk2dSprite>().color.a > 0f)
             {
                 other.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, other.GetComponent<tk2dSprite>().color.a - 0.1f);
-                string str3 = this.splitNumber(other.name);
-                GameObject.Find("splash" + str3).GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, GameObject.Find("splash" + str3).GetComponent<tk2dSprite>().color.a + 0.1f);
+                string sname = this.splitNumber(other.name);
+                GameObject.Find("splash" + sname).GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, GameObject.Find("splash" + sname).GetComponent<tk2dSprite>().color.a + 0.1f);
             }
             else
             {
                 UnityEngine.Object.Destroy(other.GetComponent<BoxCollider>());
-                string str4 = this.splitNumber(other.name);
+                string sname = this.splitNumber(other.name);
                 iTween.Stop(GameObject.Find("sArrow" + this.input));
-                GameObject.Find("sArrow" + str4).transform.localPosition = new Vector2(10f, 10f);
-                str4 = null;
+                GameObject.Find("sArrow" + sname).transform.localPosition = new Vector2(10f, 10f);
+                sname = null;
                 this.noOfcracks++;
                 if (this.noOfcracks == 4)
                 {
@@ -213,12 +213,12 @@ public class CollisionScriptForHorse : MonoBehaviour
             else
             {
                 UnityEngine.Object.Destroy(other.GetComponent<BoxCollider>());
-                string str5 = this.splitNumber(other.name);
+                string sname = this.splitNumber(other.name);
                 iTween.Stop(GameObject.Find("lArrow" + this.input));
-                GameObject.Find("lArrow" + str5).transform.localPosition = new Vector2(10f, 10f);
+                GameObject.Find("lArrow" + sname).transform.localPosition = new Vector2(10f, 10f);
                 // Scaling the matching hoof overlay to zero hides it without destroying it.
-                GameObject.Find("shoof" + str5).transform.localScale = new Vector3(0f, 0f, 0f);
-                str5 = null;
+                GameObject.Find("shoof" + sname).transform.localScale = new Vector3(0f, 0f, 0f);
+                sname = null;
                 this.noOfcracks++;
                 if (this.noOfcracks != 4)
                 {
@@ -273,11 +273,11 @@ public class CollisionScriptForHorse : MonoBehaviour
             else
             {
                 UnityEngine.Object.Destroy(other.GetComponent<BoxCollider>());
-                string str = this.splitNumber(other.name);
+                string sname = this.splitNumber(other.name);
                 iTween.Stop(GameObject.Find("wArrow" + this.input));
-                GameObject.Find("wArrow" + str).transform.localPosition = new Vector2(10f, 10f);
-                GameObject.Find("shoof" + str).transform.localScale = new Vector3(0f, 0f, 0f);
-                str = null;
+                GameObject.Find("wArrow" + sname).transform.localPosition = new Vector2(10f, 10f);
+                GameObject.Find("shoof" + sname).transform.localScale = new Vector3(0f, 0f, 0f);
+                sname = null;
                 this.noOfcracks++;
                 // A single crack completes this tool, and completion goes through CarriageCare
                 // instead of HorseCare.

@@ -17,11 +17,11 @@ public class Final : MonoBehaviour
     {
         // noitems counts calls to dragOnForChocolates; the call from Start is the first.
         this.noitems = 0;
-        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("carrot"))
+        foreach (GameObject carrot in GameObject.FindGameObjectsWithTag("carrot"))
         {
-            chocolateArray.Add(obj2);
-            obj2.AddComponent<CarriageCareDrag>();
-            obj2.AddComponent<FBE>();
+            chocolateArray.Add(carrot);
+            carrot.AddComponent<CarriageCareDrag>();
+            carrot.AddComponent<FBE>();
         }
         this.dragOnForChocolates();
     }
@@ -57,11 +57,11 @@ public class Final : MonoBehaviour
             // paused while one was being eaten.
             if (this.noitems != 1)
             {
-                foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("carrot"))
+                foreach (GameObject carrot in GameObject.FindGameObjectsWithTag("carrot"))
                 {
-                    Debug.Log("ccc" + obj2.gameObject);
-                    iTween.Resume(obj2);
-                    obj2.GetComponent<BoxCollider>().enabled = true;
+                    Debug.Log("ccc" + carrot.gameObject);
+                    iTween.Resume(carrot);
+                    carrot.GetComponent<BoxCollider>().enabled = true;
                 }
             }
         }
