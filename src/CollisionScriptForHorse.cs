@@ -33,7 +33,7 @@ public class CollisionScriptForHorse : MonoBehaviour
         // Scale is set before the tween so the 0.1 s ScaleTo starts from 1 rather than from a
         // mid-tween value.
         o.transform.localScale = new Vector2(1f, 1f);
-        iTween.ScaleTo(o, iTween.Hash(new object[] { "x", 1f, "y", 1f, "time", 0.1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "stop", "oncompletetarget", base.gameObject }));
+        iTween.ScaleTo(o, iTween.Hash("x", 1f, "y", 1f, "time", 0.1f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "stop", "oncompletetarget", base.gameObject));
         UnityEngine.Object.Destroy(o.GetComponent<CarriageCareDrag>());
         UnityEngine.Object.Destroy(o.GetComponent<FBE>());
         // The hammer keeps its BoxCollider; every other tool loses it here.
@@ -253,7 +253,7 @@ public class CollisionScriptForHorse : MonoBehaviour
             this.commonDestroy(other.gameObject);
             other.gameObject.transform.localPosition = new Vector2(-1.15f, 1.33f);
             // Rotation is delayed 0.1 s so it runs after commonDestroy's scale tween has started.
-            iTween.RotateTo(other.gameObject, iTween.Hash(new object[] { "z", -89.18f, "time", 0.01f, "delay", 0.1f, "easetype", iTween.EaseType.linear }));
+            iTween.RotateTo(other.gameObject, iTween.Hash("z", -89.18f, "time", 0.01f, "delay", 0.1f, "easetype", iTween.EaseType.linear));
             GameObject.Find("horse").GetComponent<tk2dSpriteAnimator>().Play();
             GameObject.Find("Final").GetComponent<Final>().carrotInsideMouth(other.gameObject);
             

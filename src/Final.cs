@@ -28,7 +28,7 @@ public class Final : MonoBehaviour
 
     public void finalscenepar()
     {
-        iTween.MoveTo(GameObject.Find("mainpar"), iTween.Hash(new object[] { "y", -4.61f, "time", 1.5f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "destroymainpar", "oncompletetarget", base.gameObject }));
+        iTween.MoveTo(GameObject.Find("mainpar"), iTween.Hash("y", -4.61f, "time", 1.5f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "destroymainpar", "oncompletetarget", base.gameObject));
         GameObject.Find("firesound1").GetComponent<AudioSource>().Play();
     }
 
@@ -90,10 +90,10 @@ public class Final : MonoBehaviour
         // Untagging removes the eaten carrot from the FindGameObjectsWithTag loop that re-enables
         // carrots.
         carrot.tag = "Untagged";
-        iTween.RotateTo(carrot, iTween.Hash(new object[] { "z", -500f, "speed", 100f, "easeType", iTween.EaseType.linear }));
+        iTween.RotateTo(carrot, iTween.Hash("z", -500f, "speed", 100f, "easeType", iTween.EaseType.linear));
         // The 2 s shrink's oncomplete advances the count, so the next carrot is unlocked only
         // after this one vanishes.
-        iTween.ScaleTo(carrot, iTween.Hash(new object[] { "x", 0f, "y", 0f, "time", 2f, "easetype", iTween.EaseType.linear, "oncomplete", "dragOnForChocolates", "oncompletetarget", base.gameObject }));
+        iTween.ScaleTo(carrot, iTween.Hash("x", 0f, "y", 0f, "time", 2f, "easetype", iTween.EaseType.linear, "oncomplete", "dragOnForChocolates", "oncompletetarget", base.gameObject));
     }
 
     private void onFinaButton()
