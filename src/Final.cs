@@ -10,7 +10,7 @@ public class Final : MonoBehaviour
     /// <summary>
     /// Static, so the list survives scene reloads and keeps adding carrots on each Start.
     /// </summary>
-    public static List<GameObject> chocolateArray = new List<GameObject>();
+    public static List<GameObject> carrotArray = new List<GameObject>();
     public int noitems;
 
     private void Start()
@@ -19,7 +19,7 @@ public class Final : MonoBehaviour
         this.noitems = 0;
         foreach (GameObject carrot in GameObject.FindGameObjectsWithTag("carrot"))
         {
-            chocolateArray.Add(carrot);
+            carrotArray.Add(carrot);
             carrot.AddComponent<CarriageCareDrag>();
             carrot.AddComponent<FBE>();
         }
